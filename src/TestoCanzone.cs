@@ -1,0 +1,14 @@
+namespace MusicLyric
+{
+    class TestoCanzone
+    {
+        //costruttore
+        public TestoCanzone(string testo)
+        {
+            Testo = testo;  
+        }
+
+        public string Testo { get; set; }
+        
+    }
+}

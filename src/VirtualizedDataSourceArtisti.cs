@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Xna.Framework.Media;
+using System.Collections;
+using System.Windows.Resources;
+using System.Windows;
+using System.Threading;
+
+namespace MusicLyric
+{
+    public class VirtualizedDataSourceArtisti : IList, IDisposable
+    {
+        bool disposed;
+        
+        public static List<Artist> artists;
+        public static Dictionary<string, ArtistsInGroup> groupsArtists = new Dictionary<string, ArtistsInGroup>();
+        private static MediaLibrary library = new MediaLibrary();
+        private static readonly string Groups = "#abcdefghijklmnopqrstuvwxyz";
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposed)
+                return;
+            
+            if (disposing)
+            {
+                library.Dispose();
+            }
+
+            disposed = true;
+        }
+
+        public VirtualizedDataSourceArtisti()
+        {
+            Thread t = new Thread(ArtistByName);
+            t.Start();
+        }
+
+        public static void ArtistByName()
+        {
+            artists = (from row in library.Artists
+                        orderby row.Name
+                        select row).ToList();
+
+            foreach (char c in Groups)
+            {
+                var item = new ArtistsInGroup(c.ToString());
+                groupsArtists[c.ToString()] = item;
+            }
+
+            foreach (var c in artists)
+            {
+                groupsArtists[Artista.GetFirstNameKey(c)].Add(c);
+            }
+
+        }
+
+        public int Count
+        {
+            get
+            {
+                return library.Artists.Count;
+            }
+        }
+
+        public int IndexOf(object value)
+        {
+            if (value == null)
+                return -1;
+
+            Artista c = (Artista)value;
+            return c.Index;
+        }
+
+        public object this[int index]
+        {
+            get
+            {
+                Artista obj = null;
+                Artist artist;
+                
+                if (artists == null || artists.Count < index)
+                {
+                    artist = library.Artists[index];
+                }
+                else
+                {
+                    artist = artists[index];
+                }
+
+                
+                obj = new Artista(artist.Name, Visibility.Collapsed, null, "", index);
+                obj.IsArtist = true;
+                string key = Artista.GetFirstNameKey(obj);
+                if (groupsArtists.ContainsKey(key) && groupsArtists[key].HasItems && groupsArtists[key].ElementAt(0) == artist)
+                {
+                    obj.Visibility = Visibility.Visible;
+                    obj.ThumbnailText = key;
+                }
+                else
+                {
+                    obj.Visibility = Visibility.Collapsed;
+                }
+                
+                return obj;
+
+            }
+            set
+            {
+                throw new NotImplementedException();
+            }
+        }
+
+        private string DumpCache()
+        {
+            string ids = "";
+
+            return ids;
+        }
+
+        public int Add(object value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void Clear()
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool Contains(object value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void Insert(int index, object value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool IsFixedSize
+        {
+            get { return false; }
+        }
+
+        public bool IsReadOnly
+        {
+            get { return false; }
+        }
+
+        public void Remove(object value)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void RemoveAt(int index)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void CopyTo(Array array, int index)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool IsSynchronized
+        {
+            get { return false; }
+        }
+
+        public object SyncRoot
+        {
+            get { return false; }
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
