@@ -231,7 +231,7 @@ namespace MusicLyric
         {
             try
             {
-                if (applicationLicense.IsInTrialMode)
+                if (applicationLicense.IsInTrialMode && MediaPlayer.Queue.ActiveSong != null)
                 {
                     TimeSpan playPosition = MediaPlayer.PlayPosition;
                     if (playPosition.TotalMinutes >= MediaPlayer.Queue.ActiveSong.Duration.TotalMinutes / 2)
@@ -242,6 +242,11 @@ namespace MusicLyric
                         return;
                     }
                 }
+
+                //registro il delegato per la modifica dello stato della canzone
+                MediaPlayer.MediaStateChanged -= new EventHandler<EventArgs>(MediaPlayer_MediaStateChanged);
+                MediaPlayer.MediaStateChanged += new EventHandler<EventArgs>(MediaPlayer_MediaStateChanged);
+                this.MediaPlayer_MediaStateChanged(null, null);
 
                 if (App.IsBack)
                 {
@@ -255,6 +260,11 @@ namespace MusicLyric
             }
             catch { }
 
+        }
+
+        private void PhoneApplicationPage_Unloaded(object sender, RoutedEventArgs e)
+        {
+            MediaPlayer.MediaStateChanged -= new EventHandler<EventArgs>(MediaPlayer_MediaStateChanged);
         }
 
         private void Rewind_Click(object sender, EventArgs e)

@@ -3,7 +3,7 @@ using Microsoft.Xna.Framework.Media;
 
 namespace MusicLyric
 {
-    public class AlbumsInGroup : List<Album>
+    public class AlbumsInGroup : List<Microsoft.Xna.Framework.Media.Album>
     {
         public AlbumsInGroup(string category)
         {

@@ -17,6 +17,9 @@ using System.IO.IsolatedStorage;
 using MusicLyric.JukeboxOnTheAirWS;
 using System.ServiceModel;
 using System.ComponentModel;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Windows.Resources;
 
 
 namespace MusicLyric
@@ -438,7 +441,7 @@ namespace MusicLyric
                                 //aggiungo a media state changed la rimozione dell'handler per la pagina corrente
                                 MediaPlayer.MediaStateChanged -= new EventHandler<EventArgs>(MediaPlayer_MediaStateChanged);
                                 //vado a pagina lettore
-                                this.NavigationService.Navigate(new Uri("/LyricPage.xaml?mode=" + (App.ModeListening).ToString().ToLower().Trim() + "+&startPlaying=false", UriKind.Relative));
+                                this.NavigationService.Navigate(new Uri("/LyricPage.xaml?mode=" + (App.ModeListening).ToString().ToLower().Trim() + "&startPlaying=false", UriKind.Relative));
                             }
                         }
                     }
@@ -447,6 +450,8 @@ namespace MusicLyric
                         if (MediaPlayer.Queue.ActiveSong != null)
                             App.CurrentSong = MediaPlayer.Queue.ActiveSong;
 
+                        //riporto le liste sul brano da cui si è partiti
+                        Dispatcher.BeginInvoke(new OnBackIsTrueDelegate(OnBackIsTrue));
                         App.IsBack = false;
                     }
                 }
@@ -464,12 +469,55 @@ namespace MusicLyric
         {
             try
             {
+                //al primo caricamento aggiungo al pivot la lista dei brani del server
+                if (listBoxElencoRemote.Parent == null)
+                {
+                    listBoxElencoRemote.ItemTemplate = (DataTemplate)this.Resources["BranoTemplate"];
+                    listBoxElencoRemote.SelectionChanged += new SelectionChangedEventHandler(listBoxElencoRemote_SelectionChanged);
+                    pbAvvisoRemote.VerticalAlignment = VerticalAlignment.Top;
+                    Grid contenuto = new Grid();
+                    contenuto.Children.Add(listBoxElencoRemote);
+                    contenuto.Children.Add(tbxAvvisoRemote);
+                    contenuto.Children.Add(pbAvvisoRemote);
+                    pivot.Items.Add(new PivotItem { Header = RemoteHeader, Content = contenuto });
+                    client.GetZipFileCompleted += new EventHandler<GetZipFileCompletedEventArgs>(client_GetZipFileCompleted);
+                }
+                tbxAvvisoRemote.Text = "正在加载...   ";
+                tbxAvvisoRemote.Visibility = Visibility.Visible;
+                pbAvvisoRemote.IsIndeterminate = true;
+                pbAvvisoRemote.Visibility = Visibility.Visible;
                 client.GetZipFileAsync();
             }
             catch (Exception e)
             {
                 
             }
+        }
+
+        //lo zip contiene una voce, ListaBrani.xml, con l'elenco dei brani serializzato
+        private void client_GetZipFileCompleted(object sender, GetZipFileCompletedEventArgs e)
+        {
+            try
+            {
+                StreamResourceInfo zip = new StreamResourceInfo(new MemoryStream(e.Result), null);
+                StreamResourceInfo lista = Application.GetResourceStream(zip, new Uri("ListaBrani.xml", UriKind.Relative));
+                ObservableCollection<INFO> songsData = (ObservableCollection<INFO>)new DataContractSerializer(typeof(ObservableCollection<INFO>)).ReadObject(lista.Stream);
+                Dispatcher.BeginInvoke(new LoadDataExtDelegate(LoadLibraryRemoteData), songsData);
+            }
+            catch (Exception ex)
+            {
+                tbxAvvisoRemote.Text = "服务器不可用！               " + ex.Message;
+                pbAvvisoRemote.IsIndeterminate = false;
+                pbAvvisoRemote.Visibility = Visibility.Collapsed;
+            }
+        }
+
+        private void LoadLibraryRemoteData(ObservableCollection<INFO> songsData)
+        {
+            listBoxElencoRemote.ItemsSource = new VirtualizedDataSourceRemote(songsData);
+            tbxAvvisoRemote.Visibility = Visibility.Collapsed;
+            pbAvvisoRemote.IsIndeterminate = false;
+            pbAvvisoRemote.Visibility = Visibility.Collapsed;
         }
 
         private void LoadLibrary()
@@ -668,6 +716,7 @@ namespace MusicLyric
 
                             //imposto la proprietà                           
                             App.CurrentSong = songs.ElementAt(0);
+                            App.SongIndex = listBoxElenco.SelectedIndex;
                             //pulisco il valore di remote song
                             App.RemoteSong = null;
 
@@ -745,6 +794,7 @@ namespace MusicLyric
                                 App.CurrentSong = albums.ElementAt(0).Songs[0];
                             else
                                 App.CurrentSong = MediaPlayer.Queue.ActiveSong;
+                            App.AlbumIndex = listBoxAlbum.SelectedIndex;
 
                             //pulisco il valore di remote song
                             App.RemoteSong = null;
@@ -792,6 +842,7 @@ namespace MusicLyric
                             }
 
 
+                            App.GenreIndex = listBoxGeneri.SelectedIndex;
                             App.ModeListening = MODE.GENERE;
                             MediaPlayer.IsShuffled = false;
                             //andando alla pagina lettore resetto il clock
@@ -898,6 +949,7 @@ namespace MusicLyric
                     {
                         //escaping per il carattere '&'
                         string data = System.Uri.EscapeDataString(sData.Nome);
+                        App.ArtistIndex = listBoxArtisti.SelectedIndex;
 
                         App.ModeListening = MODE.ALBUM;
                         MediaPlayer.IsShuffled = false;
@@ -1143,6 +1195,25 @@ namespace MusicLyric
 
                 listBoxGeneri.SelectionChanged += new SelectionChangedEventHandler(listBoxGeneri_SelectionChanged);
                 listBoxGeneri.UpdateLayout();
+            }
+
+            else if (selItem != null && selItem.Header.ToString().ToLower() == RemoteHeader.ToLower() && VirtualizedDataSourceRemote.groups[key.Text.ToLower()].HasItems)
+            {
+                indice = VirtualizedDataSourceRemote.songs.IndexOf(VirtualizedDataSourceRemote.groups[key.Text.ToLower()][0]);
+
+                //Visualizzion of jumping index
+                listBoxElencoRemote.SelectionChanged -= new SelectionChangedEventHandler(listBoxElencoRemote_SelectionChanged);
+                listBoxElencoRemote.SelectedIndex = 0;
+                listBoxElencoRemote.UpdateLayout();
+
+                //controllo per non uscire dall'intervallo degli indici
+                if (indice + 3 < listBoxElencoRemote.Items.Count - 1)
+                    listBoxElencoRemote.SelectedIndex = indice + 3;
+                else
+                    listBoxElencoRemote.SelectedIndex = indice;
+
+                listBoxElencoRemote.SelectionChanged += new SelectionChangedEventHandler(listBoxElencoRemote_SelectionChanged);
+                listBoxElencoRemote.UpdateLayout();
             }
             panelRicerca.Visibility = Visibility.Collapsed;
             this.ApplicationBar.IsVisible = true;
