@@ -13,6 +13,8 @@ using Microsoft.Phone.Shell;
 using Microsoft.Xna.Framework.Media;
 using System.IO.IsolatedStorage;
 using System.IO;
+using System.ServiceModel;
+using MusicLyric.JukeboxOnTheAirWS;
 
 namespace MusicLyric
 {
@@ -79,6 +81,15 @@ namespace MusicLyric
         public static bool GetLRCFromInternet { get; set; }
         public static bool GetLyricTranslation { get; set; }
         public static string Language { get; set; }
+
+        // endpoint e binding del client del server PC, dalle impostazioni, come li imposta MainPage
+        public static void ImpostaClient(JunkeboxOnTheAirServiceClient client)
+        {
+            client.Endpoint.Address = new EndpointAddress("http:\\\\" + ServerIpAddress + ":" + ServerPortNumber + "/JukeboxOnTheAirWS/Service1/");
+            BasicHttpBinding binding = new BasicHttpBinding(BasicHttpSecurityMode.TransportCredentialOnly);
+            binding.MaxReceivedMessageSize = Int32.MaxValue; //valore massimo assegnabile
+            client.Endpoint.Binding = binding;
+        }
 
         /// <summary>
         /// Provides easy access to the root frame of the Phone Application.

@@ -1,6 +1,6 @@
 namespace MusicLyric
 {
-    class TestoCanzone
+    public class TestoCanzone
     {
         //costruttore
         public TestoCanzone(string testo)
