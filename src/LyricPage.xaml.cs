@@ -262,6 +262,18 @@ namespace MusicLyric
             });
         }
 
+        //seleziona e mostra nella lista la riga del testo alla posizione data (anche per RemotePlayer)
+        internal static void EvidenziaRiga(ListBox lista, TestoLrc testo, TimeSpan posizione, int offset)
+        {
+            int riga = testo.IndiceRiga(posizione, offset);
+            if (testo.Sincronizzato && riga != lista.SelectedIndex)
+            {
+                lista.SelectedIndex = riga;
+                if (riga >= 0)
+                    lista.ScrollIntoView(lista.Items[riga]);
+            }
+        }
+
         private void numeri_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             offsetSelettore = (int)numeri.SelectedItem;
@@ -281,13 +293,7 @@ namespace MusicLyric
                     return;
                 }
 
-                int riga = testo.IndiceRiga(MediaPlayer.PlayPosition, offsetSelettore);
-                if (testo.Sincronizzato && riga != listBoxTesto.SelectedIndex)
-                {
-                    listBoxTesto.SelectedIndex = riga;
-                    if (riga >= 0)
-                        listBoxTesto.ScrollIntoView(listBoxTesto.Items[riga]);
-                }
+                EvidenziaRiga(listBoxTesto, testo, MediaPlayer.PlayPosition, offsetSelettore);
                 if (traduzione != null && traduzione.Sincronizzato)
                 {
                     int rigaTradotta = traduzione.IndiceRiga(MediaPlayer.PlayPosition, offsetSelettore);

@@ -101,13 +101,7 @@ namespace MusicLyric
                     return;
                 }
 
-                int riga = testo.IndiceRiga(mediaElement.Position, 0);
-                if (testo.Sincronizzato && riga != listBoxTesto.SelectedIndex)
-                {
-                    listBoxTesto.SelectedIndex = riga;
-                    if (riga >= 0)
-                        listBoxTesto.ScrollIntoView(listBoxTesto.Items[riga]);
-                }
+                LyricPage.EvidenziaRiga(listBoxTesto, testo, mediaElement.Position, 0);
             }
             catch { }
         }
