@@ -236,9 +236,9 @@ namespace MusicLyric
                     }
 
                     MediaLibrary library = new MediaLibrary();
-                    var sList = from x in library.Songs
+                    var sList = (from x in library.Songs
                                 where (x.Name.ToLower() == Title.ToLower() && x.Album.Name.ToLower() == Album.ToLower() && x.Artist.Name.ToLower() == Artist.ToLower())
-                                select x;
+                                select x).ToList();
                     library.Dispose();
 
                     if (sList.Count() > 0)

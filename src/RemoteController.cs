@@ -29,9 +29,9 @@ namespace MusicLyric
                 disposed = true;
             }
         }
-        public static List<SongData> songs = new List<SongData>();
+        public static volatile List<SongData> songs = new List<SongData>();
         private ObservableCollection<INFO> elInfo = new ObservableCollection<INFO>();
-        public static Dictionary<string, RemoteSongsInGroup> groups = new Dictionary<string, RemoteSongsInGroup>();
+        public static volatile Dictionary<string, RemoteSongsInGroup> groups = new Dictionary<string, RemoteSongsInGroup>();
         private static readonly string Groups = "#abcdefghijklmnopqrstuvwxyz";
 
         public VirtualizedDataSourceRemote(ObservableCollection<INFO> elenco)
@@ -45,22 +45,27 @@ namespace MusicLyric
 
         public void SongByTitle()
         {
+            // elenco e gruppi si preparano a parte e si pubblicano interi: chi li legge non li vede a metà
+            var brani = new List<SongData>();
+            var gruppi = new Dictionary<string, RemoteSongsInGroup>();
             foreach (var @char in Groups)
             {
                 var grp = new RemoteSongsInGroup(@char.ToString());
-                groups[@char.ToString()] = grp;
+                gruppi[@char.ToString()] = grp;
             }
 
             foreach (INFO item in elInfo)
             {
                 SongData _song = new SongData(item.album, item.titolo, item.genere, item.artista, item.durata, null, item.track, null,item.indiceLibreria);
-                songs.Add(_song);
+                brani.Add(_song);
             }
 
-            foreach (SongData song in songs)
+            foreach (SongData song in brani)
             {
-                groups[SongData.GetFirstNameKey(song)].Add(song);
+                gruppi[SongData.GetFirstNameKey(song)].Add(song);
             }
+            groups = gruppi;
+            songs = brani;
         }
 
         public int Count

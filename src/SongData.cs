@@ -28,7 +28,8 @@ namespace MusicLyric
                 this.Thumbnail = new BitmapImage();
                 try
                 {
-                    this.Thumbnail.SetSource(song.Album.GetThumbnail());
+                    using (Stream miniatura = song.Album.GetThumbnail())
+                        this.Thumbnail.SetSource(miniatura);
                 }
                 catch { }
             }
@@ -70,7 +71,8 @@ namespace MusicLyric
             StreamResourceInfo sri = Application.GetResourceStream(urlImg);
 
             this.Thumbnail = new BitmapImage();
-            this.Thumbnail.SetSource(sri.Stream);
+            using (sri.Stream)
+                this.Thumbnail.SetSource(sri.Stream);
             this.ThumbnailText = thumbnailText;
             this.Track = track;
             this.Song = song;

@@ -14,10 +14,10 @@ namespace MusicLyric
     public class VirtualizedDataSource : IList, IDisposable
     {
         static MediaLibrary library = new MediaLibrary();
-        public static Dictionary<string, SongsInGroup> groups = new Dictionary<string, SongsInGroup>();
+        public static volatile Dictionary<string, SongsInGroup> groups = new Dictionary<string, SongsInGroup>();
         static readonly string Groups = "#abcdefghijklmnopqrstuvwxyz";
         private bool disposed = false;
-        public static List<Song> songs;
+        public static volatile List<Song> songs;
 
         public void Dispose()
         {
@@ -31,7 +31,7 @@ namespace MusicLyric
             {
                 if (disposing)
                 {
-                    library.Dispose();
+                    // la libreria è statica e condivisa da tutte le istanze: non si chiude qui
                 }
                 disposed = true;
             }
@@ -48,16 +48,19 @@ namespace MusicLyric
                      orderby row.Name                     
                      select row).ToList();
 
+            // i gruppi si preparano a parte e si pubblicano interi: chi li legge non li vede a metà
+            Dictionary<string, SongsInGroup> gruppi = new Dictionary<string, SongsInGroup>();
             foreach (char c in Groups)
             {
                 SongsInGroup athlets = new SongsInGroup(c.ToString());
-                groups[c.ToString()] = athlets;
+                gruppi[c.ToString()] = athlets;
             }
             foreach (Song s in songs)
             {
 
-                groups[SongData.GetFirstNameKey(s)].Add(s);
+                gruppi[SongData.GetFirstNameKey(s)].Add(s);
             }
+            groups = gruppi;
         }
         #region IList Members
 
@@ -87,7 +90,7 @@ namespace MusicLyric
             {
                 SongData d = null;
                 Song s;
-                if ((songs == null) || (songs.Count < index))
+                if ((songs == null) || (songs.Count <= index))
                 {
                     s = library.Songs[index];
                 }
@@ -101,7 +104,8 @@ namespace MusicLyric
                     bmi = new BitmapImage();
                     try
                     {
-                        bmi.SetSource(s.Album.GetThumbnail());
+                        using (System.IO.Stream miniatura = s.Album.GetThumbnail())
+                            bmi.SetSource(miniatura);
                     }
                     catch
                     {
@@ -202,10 +206,10 @@ namespace MusicLyric
     public class VirtualizedDataSourceAlbum : IList, IDisposable
     {
         static MediaLibrary library = new MediaLibrary();
-        public static Dictionary<string, AlbumsInGroup> groupsAlbum = new Dictionary<string, AlbumsInGroup>();
+        public static volatile Dictionary<string, AlbumsInGroup> groupsAlbum = new Dictionary<string, AlbumsInGroup>();
         static readonly string Groups = "#abcdefghijklmnopqrstuvwxyz";
         private bool disposed = false;
-        public static List<Microsoft.Xna.Framework.Media.Album> albums;
+        public static volatile List<Microsoft.Xna.Framework.Media.Album> albums;
 
         public void Dispose()
         {
@@ -219,7 +223,7 @@ namespace MusicLyric
             {
                 if (disposing)
                 {
-                    library.Dispose();
+                    // la libreria è statica e condivisa da tutte le istanze: non si chiude qui
                 }
                 disposed = true;
             }
@@ -236,16 +240,19 @@ namespace MusicLyric
                       orderby row.Name
                       select row).ToList();
 
+            // i gruppi si preparano a parte e si pubblicano interi: chi li legge non li vede a metà
+            Dictionary<string, AlbumsInGroup> gruppi = new Dictionary<string, AlbumsInGroup>();
             foreach (char c in Groups)
             {
                 AlbumsInGroup athlets = new AlbumsInGroup(c.ToString());
-                groupsAlbum[c.ToString()] = athlets;
+                gruppi[c.ToString()] = athlets;
             }
             foreach (Microsoft.Xna.Framework.Media.Album s in albums)
             {
 
-                groupsAlbum[Album.GetFirstNameKey(s)].Add(s);
+                gruppi[Album.GetFirstNameKey(s)].Add(s);
             }
+            groupsAlbum = gruppi;
         }
         #region IList Members
 
@@ -278,7 +285,7 @@ namespace MusicLyric
             {
                 Album d = null;
                 Microsoft.Xna.Framework.Media.Album a;
-                if ((albums == null) || (albums.Count < index))
+                if ((albums == null) || (albums.Count <= index))
                 {
                     a = library.Albums[index];
                 }
@@ -292,7 +299,8 @@ namespace MusicLyric
                     bmi = new BitmapImage();
                     try
                     {
-                        bmi.SetSource(a.GetThumbnail());
+                        using (System.IO.Stream miniatura = a.GetThumbnail())
+                            bmi.SetSource(miniatura);
                     }
                     catch
                     {

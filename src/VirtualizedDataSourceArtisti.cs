@@ -13,8 +13,8 @@ namespace MusicLyric
     {
         bool disposed;
         
-        public static List<Artist> artists;
-        public static Dictionary<string, ArtistsInGroup> groupsArtists = new Dictionary<string, ArtistsInGroup>();
+        public static volatile List<Artist> artists;
+        public static volatile Dictionary<string, ArtistsInGroup> groupsArtists = new Dictionary<string, ArtistsInGroup>();
         private static MediaLibrary library = new MediaLibrary();
         private static readonly string Groups = "#abcdefghijklmnopqrstuvwxyz";
         public void Dispose()
@@ -30,7 +30,7 @@ namespace MusicLyric
             
             if (disposing)
             {
-                library.Dispose();
+                // la libreria è statica e condivisa da tutte le istanze: non si chiude qui
             }
 
             disposed = true;
@@ -48,16 +48,19 @@ namespace MusicLyric
                         orderby row.Name
                         select row).ToList();
 
+            // i gruppi si preparano a parte e si pubblicano interi: chi li legge non li vede a metà
+            var gruppi = new Dictionary<string, ArtistsInGroup>();
             foreach (char c in Groups)
             {
                 var item = new ArtistsInGroup(c.ToString());
-                groupsArtists[c.ToString()] = item;
+                gruppi[c.ToString()] = item;
             }
 
             foreach (var c in artists)
             {
-                groupsArtists[Artista.GetFirstNameKey(c)].Add(c);
+                gruppi[Artista.GetFirstNameKey(c)].Add(c);
             }
+            groupsArtists = gruppi;
 
         }
 
@@ -85,7 +88,7 @@ namespace MusicLyric
                 Artista obj = null;
                 Artist artist;
                 
-                if (artists == null || artists.Count < index)
+                if (artists == null || artists.Count <= index)
                 {
                     artist = library.Artists[index];
                 }

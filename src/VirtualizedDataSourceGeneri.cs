@@ -13,8 +13,8 @@ namespace MusicLyric
     {
         bool disposed;
 
-        public static List<Genre> genres;
-        public static Dictionary<string, GenresInGroup> groupsGeneri = new Dictionary<string, GenresInGroup>();
+        public static volatile List<Genre> genres;
+        public static volatile Dictionary<string, GenresInGroup> groupsGeneri = new Dictionary<string, GenresInGroup>();
         private static readonly string Groups = "#abcdefghijklmnopqrstuvwxyz";
         private static MediaLibrary library = new MediaLibrary();
         public void Dispose()
@@ -30,7 +30,7 @@ namespace MusicLyric
             
             if (disposing)
             {
-                library.Dispose();
+                // la libreria è statica e condivisa da tutte le istanze: non si chiude qui
             }
 
             disposed = true;
@@ -48,16 +48,19 @@ namespace MusicLyric
                         orderby row.Name
                         select row).ToList();
 
+            // i gruppi si preparano a parte e si pubblicano interi: chi li legge non li vede a metà
+            var gruppi = new Dictionary<string, GenresInGroup>();
             foreach (char c in Groups)
             {
                 var item = new GenresInGroup(c.ToString());
-                groupsGeneri[c.ToString()] = item;
+                gruppi[c.ToString()] = item;
             }
 
             foreach (var c in genres)
             {
-                groupsGeneri[Genere.GetFirstNameKey(c)].Add(c);
+                gruppi[Genere.GetFirstNameKey(c)].Add(c);
             }
+            groupsGeneri = gruppi;
 
         }
 
@@ -83,7 +86,7 @@ namespace MusicLyric
             {
                 Genere obj = null;
                 Genre genre;
-                if (genres == null || genres.Count < index)
+                if (genres == null || genres.Count <= index)
                     genre = library.Genres[index];
                 else
                     genre = genres[index];
