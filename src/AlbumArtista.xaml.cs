@@ -55,6 +55,7 @@ namespace MusicLyric
                 Storyboard.SetTargetProperty(opacityAnimation, new PropertyPath(UIElement.OpacityProperty));
 
                 storyboard.Children.Add(projectionGlobalOffsetXAnimation);
+                storyboard.Children.Add(opacityAnimation);
                 storyboard.Begin();
             }
             catch { }
@@ -87,6 +88,7 @@ namespace MusicLyric
                 Storyboard.SetTargetProperty(opacityAnimation, new PropertyPath(UIElement.OpacityProperty));
 
                 storyboard.Children.Add(projectionGlobalOffsetXAnimation);
+                storyboard.Children.Add(opacityAnimation);
 
                 storyboard.Begin();
             }
@@ -131,7 +133,8 @@ namespace MusicLyric
                                         {
                                             try
                                             {
-                                                bmp.SetSource(album.GetThumbnail());
+                                                using (Stream miniatura = album.GetThumbnail())
+                                                    bmp.SetSource(miniatura);
                                             }
                                             catch { }
                                         }
@@ -139,8 +142,8 @@ namespace MusicLyric
                                         {
                                             try
                                             {
-                                                Stream stream = Application.GetResourceStream(new Uri("icons/audio.png", UriKind.Relative)).Stream;
-                                                bmp.SetSource(stream);
+                                                using (Stream stream = Application.GetResourceStream(new Uri("icons/audio.png", UriKind.Relative)).Stream)
+                                                    bmp.SetSource(stream);
                                             }
                                             catch { }
                                         }
@@ -163,7 +166,8 @@ namespace MusicLyric
                                             {
                                                 try
                                                 {
-                                                    bmp.SetSource(song.Album.GetThumbnail());
+                                                    using (Stream miniatura = song.Album.GetThumbnail())
+                                                        bmp.SetSource(miniatura);
                                                 }
                                                 catch { }
                                             }
@@ -171,8 +175,8 @@ namespace MusicLyric
                                             {
                                                 try
                                                 {
-                                                    Stream stream = Application.GetResourceStream(new Uri("icons/audio.png", UriKind.Relative)).Stream;
-                                                    bmp.SetSource(stream);
+                                                    using (Stream stream = Application.GetResourceStream(new Uri("icons/audio.png", UriKind.Relative)).Stream)
+                                                        bmp.SetSource(stream);
                                                 }
                                                 catch { }
                                             }

@@ -46,11 +46,11 @@ namespace MusicLyric
                 listPicker.ItemsSource = feedbackList;
                 if (App.CurrentSong != null)
                 {
-                    // Appends to the heading already set in the XAML, so 歌曲 becomes 歌曲: followed
-                    // by the song name.
-                    tbxSong.Text += ": "+App.CurrentSong.Name;
-                    tbxArtist.Text += ": " + App.CurrentSong.Artist.Name;
-                    tbxAlbum.Text += ": " + App.CurrentSong.Album.Name;
+                    // The heading set in the XAML followed by the song's detail, written whole so that a
+                    // second arrival on the page does not append it again.
+                    tbxSong.Text = "歌曲: " + App.CurrentSong.Name;
+                    tbxArtist.Text = "歌手: " + App.CurrentSong.Artist.Name;
+                    tbxAlbum.Text = "专辑: " + App.CurrentSong.Album.Name;
                 }
                 // This check runs only when all three keys are present; sending is then disabled
                 // if either id is empty, since the request needs both.

@@ -125,6 +125,7 @@ namespace MusicLyric
 
         public void StartMarqueeing(MarqueeType marqueeType)
         {
+            StopMarqueeing();
             if (marqueeType == MarqueeType.LeftToRight)
             {
                 storyBoard = this.LeftToRightMarquee();
