@@ -67,10 +67,8 @@ namespace MusicLyric
             {
                 if (!e.Cancelled && e != null && e.Result != null)
                 {
-                    StreamReader read = new StreamReader(e.Result);
-
-
-                    RaiseEvent(GetTextAreaVal(read.ReadToEnd().ToString()), TitoloBrano, Artista, Album);
+                    using (StreamReader read = new StreamReader(e.Result))
+                        RaiseEvent(GetTextAreaVal(read.ReadToEnd().ToString()), TitoloBrano, Artista, Album);
                 }
                 else //CancelEvent get if the user return to the main page while download
                 {
@@ -83,7 +81,7 @@ namespace MusicLyric
             }
             catch (Exception ex)
             {
-                RaiseEvent(ex.Message, "", "", "");
+                RaiseEvent("", "", "", "");
             }
         }
 
@@ -180,9 +178,9 @@ namespace MusicLyric
                 }
                 else
                 {
-                    client.CancelAsync();
-
                     isWaitingCancelEvent = true;
+
+                    client.CancelAsync();
                 }
 
             }
@@ -197,8 +195,12 @@ namespace MusicLyric
         private static string GetTextAreaVal(string html)
         {
             int indexStart = html.IndexOf("selectlrc");
+            if (indexStart == -1)
+                return "";
             int indexEnd = html.IndexOf(">", indexStart + 9);
             int startLyrics = html.IndexOf("</textarea>", indexEnd + 1);
+            if (indexEnd == -1 || startLyrics == -1)
+                return "";
             var substring = html.Substring(indexEnd + 1, startLyrics - (indexEnd + 1));
             return ReplaceXMLChars.Replace(substring);
         }
@@ -215,7 +217,6 @@ namespace MusicLyric
         {
             dict.Add("&quot;", "\u0022");
             dict.Add("&apos;", "\u0027");
-            dict.Add("&amp;", "\u0026");
             dict.Add("&lt;", "\u003c");
             dict.Add("&gt;", "\u003e");
             dict.Add("&nbsp;", "\u00a0");
@@ -316,7 +317,6 @@ namespace MusicLyric
             dict.Add("&yuml;", "\u00ff");
             dict.Add("&#34;", "\u0022");
             dict.Add("&#39;", "\u0027");
-            dict.Add("&#38;", "\u0026");
             dict.Add("&#60;", "\u003c");
             dict.Add("&#62;", "\u003e");
             dict.Add("&#160;", "\u00a0");
@@ -417,7 +417,6 @@ namespace MusicLyric
             dict.Add("&#255;", "\u00ff");
             dict.Add("＆quot;", "\u0022");
             dict.Add("＆apos;", "\u0027");
-            dict.Add("＆amp;", "\uff06");
             dict.Add("＆lt;", "\u003c");
             dict.Add("＆gt;", "\u003e");
             dict.Add("＆nbsp;", "\u00a0");
@@ -518,7 +517,6 @@ namespace MusicLyric
             dict.Add("＆yuml;", "\u00ff");
             dict.Add("＆#34;", "\u0022");
             dict.Add("＆#39;", "\u0027");
-            dict.Add("＆#38;", "\uff06");
             dict.Add("＆#60;", "\u003c");
             dict.Add("＆#62;", "\u003e");
             dict.Add("＆#160;", "\u00a0");
@@ -617,6 +615,11 @@ namespace MusicLyric
             dict.Add("＆#253;", "\u00fd");
             dict.Add("＆#254;", "\u00fe");
             dict.Add("＆#255;", "\u00ff");
+            // le voci della & per ultime: il testo che liberano non si decodifica di nuovo
+            dict.Add("&amp;", "\u0026");
+            dict.Add("&#38;", "\u0026");
+            dict.Add("＆amp;", "\uff06");
+            dict.Add("＆#38;", "\uff06");
         }
 
 

@@ -115,7 +115,8 @@ namespace MusicLyric
             try
             {
                 testoDaTradurre = testoDaTradurre.Replace("[offset:", "[1023771:"); 
-                testoDaTradurre = testoDaTradurre.Replace(Artista, "260672");
+                if (!string.IsNullOrEmpty(Artista))
+                    testoDaTradurre = testoDaTradurre.Replace(Artista, "260672");
 
                 Thread th = new Thread(new ParameterizedThreadStart(download));
                 th.Start(new object[] { key, testoDaTradurre, Titolo, Album, Artista, language});

@@ -172,16 +172,16 @@ namespace MusicLyric
             dirs = fileName.Split('\\');
             try
             {
-                // Returning here still runs the finally block, so a rejected name is skipped and
-                // the chain continues.
-                if (!IsRelativeLyricPath(fileName))
+                // Returning here still runs the finally block, so a rejected name, or a request
+                // that failed (no text), is skipped and the chain continues.
+                if (testo == null || !IsRelativeLyricPath(fileName))
                     return;
                 using (IsolatedStorageFile isoStore = IsolatedStorageFile.GetUserStoreForApplication())
                 {
 
                     // A length greater than 1 means the name has at least one folder before the
                     // file name.
-                    if (dirs.Length > 1 && !isoStore.DirectoryExists(dirs[0]))
+                    if (dirs.Length > 1 && !isoStore.DirectoryExists(dirLRCName + "/" + dirs[0]))
                     {
                         isoStore.CreateDirectory(dirLRCName + "/" + dirs[0]);
                     }
@@ -246,8 +246,9 @@ namespace MusicLyric
         }
 
         /// <summary>
-        /// e.Result throws when the call failed, and the catch shows that message. On success the
-        /// lines are saved under lyricFile, the name set just before this request began.
+        /// e.Result throws when the call failed, and the catch shows that message and goes on to the
+        /// next name. On success the lines are saved under lyricFile, the name set just before this
+        /// request began.
         /// </summary>
         private void client_GetLyricCompleted(object sender, GetLyricCompletedEventArgs e)
         {
@@ -259,6 +260,7 @@ namespace MusicLyric
             catch (Exception ex)
             {
                 MessageBox.Show("歌词下载中出现异常:                       " + ex.Message);
+                SalvaTestoInStorage(null, lyricFile);
             }
         }
 

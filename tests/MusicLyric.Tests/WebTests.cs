@@ -69,11 +69,26 @@ namespace MusicLyric.Tests
         }
 
         [Fact]
-        public void UnBranoCheIlSitoNonHaFinisceSenzaTitolo()
+        public void UnBranoCheIlSitoNonHaArrivaSenzaTesto()
         {
             DonwloadEventArgs e = Scarica("Neve", "Bianchi", "Monti");
-            Assert.Equal("", e.Titolo);
-            Assert.Equal("", e.Artista);
+            Assert.Equal("", e.Testo);
+            Assert.Equal("Neve", e.Titolo);
+            Assert.Equal("Bianchi", e.Artista);
+        }
+
+        [Fact]
+        public void UnSitoIrraggiungibileFinisceSenzaTestoNeTitolo()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ServerPc.PortaLibera() + "/", true);
+            try
+            {
+                DonwloadEventArgs e = Scarica("Alba", "Rossi", "Mare");
+                Assert.Equal("", e.Testo);
+                Assert.Equal("", e.Titolo);
+            }
+            finally { WebRequest.DefaultWebProxy = proxy; }
         }
 
         [Fact]
