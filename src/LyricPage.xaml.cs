@@ -130,7 +130,6 @@ namespace MusicLyric
             brano = song;
             App.CurrentSong = song;
 
-            marqueeTitolo.StopMarqueeing();
             marqueeTitolo.MarqueeContent = song.Name;
             marqueeTitolo.UpdateLayout();
             marqueeTitolo.StartMarqueeing(MarqueeType.RightToLeft);
