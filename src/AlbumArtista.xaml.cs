@@ -25,9 +25,9 @@ namespace MusicLyric
         ApplicationLicense applicationLicense = new ApplicationLicense();
 
         #region Animazioni
-        double AnimationDurationOnExit2 = 0.5;
-        double OpacityAnimationDuration2 = 0.5;
-        private void AnimateOnExit2(FrameworkElement element)
+        double ListAnimationDuration = 0.5;
+        double ListOpacityAnimationDuration = 0.5;
+        private void AnimateListOnExit(FrameworkElement element)
         {
             try
             {
@@ -40,21 +40,21 @@ namespace MusicLyric
                     element.Projection = projection;
                 }
                 Storyboard storyboard = new Storyboard();
-                DoubleAnimation projectionGlobalOffsetXAnimation = new DoubleAnimation();
-                projectionGlobalOffsetXAnimation.Duration = TimeSpan.FromSeconds(AnimationDurationOnExit2);
-                projectionGlobalOffsetXAnimation.From = 0;
-                projectionGlobalOffsetXAnimation.To = 680;
-                Storyboard.SetTarget(projectionGlobalOffsetXAnimation, projection);
-                Storyboard.SetTargetProperty(projectionGlobalOffsetXAnimation, new PropertyPath(PlaneProjection.GlobalOffsetYProperty));
+                DoubleAnimation projectionGlobalOffsetYAnimation = new DoubleAnimation();
+                projectionGlobalOffsetYAnimation.Duration = TimeSpan.FromSeconds(ListAnimationDuration);
+                projectionGlobalOffsetYAnimation.From = 0;
+                projectionGlobalOffsetYAnimation.To = 680;
+                Storyboard.SetTarget(projectionGlobalOffsetYAnimation, projection);
+                Storyboard.SetTargetProperty(projectionGlobalOffsetYAnimation, new PropertyPath(PlaneProjection.GlobalOffsetYProperty));
 
                 DoubleAnimation opacityAnimation = new DoubleAnimation();
-                opacityAnimation.Duration = TimeSpan.FromSeconds(OpacityAnimationDuration2);
+                opacityAnimation.Duration = TimeSpan.FromSeconds(ListOpacityAnimationDuration);
                 opacityAnimation.From = 1;
                 opacityAnimation.To = 0;
                 Storyboard.SetTarget(opacityAnimation, element);
                 Storyboard.SetTargetProperty(opacityAnimation, new PropertyPath(UIElement.OpacityProperty));
 
-                storyboard.Children.Add(projectionGlobalOffsetXAnimation);
+                storyboard.Children.Add(projectionGlobalOffsetYAnimation);
                 storyboard.Children.Add(opacityAnimation);
                 storyboard.Begin();
             }
@@ -73,21 +73,21 @@ namespace MusicLyric
                 }
 
                 Storyboard storyboard = new Storyboard();
-                DoubleAnimation projectionGlobalOffsetXAnimation = new DoubleAnimation();
-                projectionGlobalOffsetXAnimation.Duration = TimeSpan.FromSeconds(AnimationDurationOnExit2);
-                projectionGlobalOffsetXAnimation.From = 680;
-                projectionGlobalOffsetXAnimation.To = 0;
+                DoubleAnimation projectionGlobalOffsetYAnimation = new DoubleAnimation();
+                projectionGlobalOffsetYAnimation.Duration = TimeSpan.FromSeconds(ListAnimationDuration);
+                projectionGlobalOffsetYAnimation.From = 680;
+                projectionGlobalOffsetYAnimation.To = 0;
 
-                Storyboard.SetTarget(projectionGlobalOffsetXAnimation, projection);
-                Storyboard.SetTargetProperty(projectionGlobalOffsetXAnimation, new PropertyPath(PlaneProjection.GlobalOffsetYProperty));
+                Storyboard.SetTarget(projectionGlobalOffsetYAnimation, projection);
+                Storyboard.SetTargetProperty(projectionGlobalOffsetYAnimation, new PropertyPath(PlaneProjection.GlobalOffsetYProperty));
                 DoubleAnimation opacityAnimation = new DoubleAnimation();
-                opacityAnimation.Duration = TimeSpan.FromSeconds(OpacityAnimationDuration2);
+                opacityAnimation.Duration = TimeSpan.FromSeconds(ListOpacityAnimationDuration);
                 opacityAnimation.From = 0;
                 opacityAnimation.To = 1;
                 Storyboard.SetTarget(opacityAnimation, element);
                 Storyboard.SetTargetProperty(opacityAnimation, new PropertyPath(UIElement.OpacityProperty));
 
-                storyboard.Children.Add(projectionGlobalOffsetXAnimation);
+                storyboard.Children.Add(projectionGlobalOffsetYAnimation);
                 storyboard.Children.Add(opacityAnimation);
 
                 storyboard.Begin();
@@ -352,7 +352,7 @@ namespace MusicLyric
         {
             try
             {
-                AnimateOnExit2(listBoxAlbum);
+                AnimateListOnExit(listBoxAlbum);
                 App.IsBack = true;
                 App.IsBackFromRicerca = false;
             }
@@ -371,7 +371,7 @@ namespace MusicLyric
                     if (listBoxAlbum.SelectedIndex != -1)
                     {
                         MediaPlayer.IsShuffled = false;
-                        AnimateOnExit2(listBoxAlbum);
+                        AnimateListOnExit(listBoxAlbum);
                         //读取数据实体
                         Album sData = (Album)listBoxAlbum.Items[listBoxAlbum.SelectedIndex];
                         if (sData.IsAlbum)

@@ -55,8 +55,8 @@ namespace MusicLyric
         public double buttonOpacity = 0.7;
         ApplicationLicense applicationLicense = new ApplicationLicense();
 
-        double AnimationDurationOnExit2 = 0.35;
-        double OpacityAnimationDuration2 = 0.45;
+        double ListAnimationDuration = 0.35;
+        double ListOpacityAnimationDuration = 0.45;
         double AnimationDuration = 0.65;
         double AnimationDurationOnExit = 0.65;
         double OpacityAnimationDuration = 0.75;
@@ -623,7 +623,7 @@ namespace MusicLyric
         #endregion
 
 
-        private void AnimateOnExit2(FrameworkElement element)
+        private void AnimateListOnExit(FrameworkElement element)
         {
             last = element;
 
@@ -639,7 +639,7 @@ namespace MusicLyric
 
             Storyboard storyboard = new Storyboard();           
             DoubleAnimation doubleAnimation = new DoubleAnimation();
-            doubleAnimation.Duration = TimeSpan.FromSeconds(AnimationDurationOnExit2);
+            doubleAnimation.Duration = TimeSpan.FromSeconds(ListAnimationDuration);
             doubleAnimation.From = 0;
             doubleAnimation.To = 480;
             Storyboard.SetTarget(doubleAnimation, planeProjection);
@@ -647,7 +647,7 @@ namespace MusicLyric
 
 
             DoubleAnimation opacityAnimation = new DoubleAnimation();
-            opacityAnimation.Duration = TimeSpan.FromSeconds(OpacityAnimationDuration2);
+            opacityAnimation.Duration = TimeSpan.FromSeconds(ListOpacityAnimationDuration);
             opacityAnimation.From = 1.0;
             opacityAnimation.To = 0;
             Storyboard.SetTarget(opacityAnimation, element);
@@ -673,7 +673,7 @@ namespace MusicLyric
 
             Storyboard storyboard = new Storyboard();
             DoubleAnimation doubleAnimation = new DoubleAnimation();
-            doubleAnimation.Duration = TimeSpan.FromSeconds(AnimationDurationOnExit2);
+            doubleAnimation.Duration = TimeSpan.FromSeconds(ListAnimationDuration);
             doubleAnimation.From = 480;
             doubleAnimation.To = 0;
             Storyboard.SetTarget(doubleAnimation, planeProjection);
@@ -681,7 +681,7 @@ namespace MusicLyric
 
 
             DoubleAnimation opacityAnimation = new DoubleAnimation();
-            opacityAnimation.Duration = TimeSpan.FromSeconds(OpacityAnimationDuration2);
+            opacityAnimation.Duration = TimeSpan.FromSeconds(ListOpacityAnimationDuration);
             opacityAnimation.From = 0.0;
             opacityAnimation.To = 1.0;
             Storyboard.SetTarget(opacityAnimation, element);
@@ -703,7 +703,7 @@ namespace MusicLyric
                 {
                     if (listBoxElenco.SelectedIndex != -1)
                     {
-                        AnimateOnExit2((FrameworkElement)sender);
+                        AnimateListOnExit((FrameworkElement)sender);
 
                         //prelevo il dato in esame
                         SongData sData = (SongData)listBoxElenco.Items[listBoxElenco.SelectedIndex];
@@ -778,7 +778,7 @@ namespace MusicLyric
                 {
                     if (listBoxAlbum.SelectedIndex != -1)
                     {
-                        AnimateOnExit2((FrameworkElement)sender);
+                        AnimateListOnExit((FrameworkElement)sender);
 
                         //prelevo il dato in esame
                         Album sData = (Album)listBoxAlbum.Items[listBoxAlbum.SelectedIndex];
@@ -826,7 +826,7 @@ namespace MusicLyric
                 {
                     if (listBoxGeneri.SelectedIndex != -1)
                     {
-                        AnimateOnExit2((FrameworkElement)sender);
+                        AnimateListOnExit((FrameworkElement)sender);
 
                         //prelevo il dato in esame
                         Genere sData = (Genere)listBoxGeneri.Items[listBoxGeneri.SelectedIndex];
@@ -908,7 +908,7 @@ namespace MusicLyric
             {
                 if (listBoxElencoRemote.SelectedIndex != -1)
                 {
-                    AnimateOnExit2((FrameworkElement)sender);
+                    AnimateListOnExit((FrameworkElement)sender);
 
                     //prelevo il dato in esame
                     SongData sData = (SongData)listBoxElencoRemote.Items[listBoxElencoRemote.SelectedIndex];                    
@@ -941,7 +941,7 @@ namespace MusicLyric
             {
                 if (listBoxArtisti.SelectedIndex != -1)
                 {
-                    AnimateOnExit2((FrameworkElement)sender);
+                    AnimateListOnExit((FrameworkElement)sender);
 
                     //prelevo il dato in esame
                     Artista sData = (Artista)listBoxArtisti.Items[listBoxArtisti.SelectedIndex];
