@@ -199,15 +199,15 @@ namespace MusicLyric
             double my_Width = this.canMain.Width - this.tbmarquee.ActualWidth;
 
             this.tbmarquee.Margin = new Thickness(my_Width / 2, 0, 0, 0);
-            DoubleAnimation translateAnimX = new DoubleAnimation();
-            translateAnimX.From = -this.tbmarquee.ActualHeight;
-            translateAnimX.To = this.canMain.Height;
-            translateAnimX.RepeatBehavior = RepeatBehavior.Forever;
-            translateAnimX.Duration = new Duration(TimeSpan.FromSeconds(this._marqueeTimeInSeconds));
+            DoubleAnimation translateAnimY = new DoubleAnimation();
+            translateAnimY.From = -this.tbmarquee.ActualHeight;
+            translateAnimY.To = this.canMain.Height;
+            translateAnimY.RepeatBehavior = RepeatBehavior.Forever;
+            translateAnimY.Duration = new Duration(TimeSpan.FromSeconds(this._marqueeTimeInSeconds));
             Storyboard storyBoard = new Storyboard();
-            storyBoard.Children.Add(translateAnimX);
-            Storyboard.SetTarget(translateAnimX, this.tbmarquee);
-            Storyboard.SetTargetProperty(translateAnimX, new PropertyPath("(Canvas.Top)"));
+            storyBoard.Children.Add(translateAnimY);
+            Storyboard.SetTarget(translateAnimY, this.tbmarquee);
+            Storyboard.SetTargetProperty(translateAnimY, new PropertyPath("(Canvas.Top)"));
             storyBoard.Begin();
             return storyBoard;
         }
@@ -222,15 +222,15 @@ namespace MusicLyric
             double my_Width = this.canMain.Width - this.tbmarquee.ActualWidth;
 
             this.tbmarquee.Margin = new Thickness(my_Width / 2, 0, 0, 0);
-            DoubleAnimation translateAnimX = new DoubleAnimation();
-            translateAnimX.From = this.canMain.Height;
-            translateAnimX.To = -this.tbmarquee.ActualHeight;
-            translateAnimX.RepeatBehavior = RepeatBehavior.Forever;
-            translateAnimX.Duration = new Duration(TimeSpan.FromSeconds(this._marqueeTimeInSeconds));
+            DoubleAnimation translateAnimY = new DoubleAnimation();
+            translateAnimY.From = this.canMain.Height;
+            translateAnimY.To = -this.tbmarquee.ActualHeight;
+            translateAnimY.RepeatBehavior = RepeatBehavior.Forever;
+            translateAnimY.Duration = new Duration(TimeSpan.FromSeconds(this._marqueeTimeInSeconds));
             Storyboard storyBoard = new Storyboard();
-            storyBoard.Children.Add(translateAnimX);
-            Storyboard.SetTarget(translateAnimX, this.tbmarquee);
-            Storyboard.SetTargetProperty(translateAnimX, new PropertyPath("(Canvas.Top)"));
+            storyBoard.Children.Add(translateAnimY);
+            Storyboard.SetTarget(translateAnimY, this.tbmarquee);
+            Storyboard.SetTargetProperty(translateAnimY, new PropertyPath("(Canvas.Top)"));
             storyBoard.Begin();
             return storyBoard;
         }

@@ -145,13 +145,13 @@ namespace MusicLyric
             else url = "http:\\\\" + App.ServerPortNumber + ":" + App.ServerPortNumber + "/" + this.webServiceUrl;
 
 
-            EndpointAddress ErrorWSaddress = new EndpointAddress(url);
-            this.client.Endpoint.Address = ErrorWSaddress;
+            EndpointAddress endpoint = new EndpointAddress(url);
+            this.client.Endpoint.Address = endpoint;
             // The binding's default size limit is 64 KB; raising it to Int32.MaxValue keeps a long
             // lyric list or a long file from being rejected.
-            var ErrorWSbasic = new BasicHttpBinding(BasicHttpSecurityMode.TransportCredentialOnly);
-            ErrorWSbasic.MaxReceivedMessageSize = System.Int32.MaxValue;
-            this.client.Endpoint.Binding = ErrorWSbasic;
+            var binding = new BasicHttpBinding(BasicHttpSecurityMode.TransportCredentialOnly);
+            binding.MaxReceivedMessageSize = System.Int32.MaxValue;
+            this.client.Endpoint.Binding = binding;
             // Subscribed only here, so there is one handler per page instance, however many
             // downloads are run.
             client.LyricsListCompleted += client_LyricsListCompleted;
@@ -382,11 +382,11 @@ namespace MusicLyric
                 }
                 else url = "http:\\\\" + App.ServerIpAddress + ":" + App.ServerPortNumber + "/" + this.webServiceUrl;
 
-                EndpointAddress ErrorWSaddress = new EndpointAddress(url);
-                this.client.Endpoint.Address = ErrorWSaddress;
-                var ErrorWSbasic = new BasicHttpBinding(BasicHttpSecurityMode.TransportCredentialOnly);
-                ErrorWSbasic.MaxReceivedMessageSize = System.Int32.MaxValue;
-                this.client.Endpoint.Binding = ErrorWSbasic;
+                EndpointAddress endpoint = new EndpointAddress(url);
+                this.client.Endpoint.Address = endpoint;
+                var binding = new BasicHttpBinding(BasicHttpSecurityMode.TransportCredentialOnly);
+                binding.MaxReceivedMessageSize = System.Int32.MaxValue;
+                this.client.Endpoint.Binding = binding;
                 client.LyricsListAsync();
                 // Disabled until the chain ends, because a second run would overwrite lyricFile
                 // and elencoLRC while requests are in flight.
