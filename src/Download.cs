@@ -68,7 +68,7 @@ namespace MusicLyric
                 if (!e.Cancelled && e != null && e.Result != null)
                 {
                     using (StreamReader read = new StreamReader(e.Result))
-                        RaiseEvent(GetTextAreaVal(read.ReadToEnd().ToString()), TitoloBrano, Artista, Album);
+                        RaiseEvent(GetTextAreaVal(read.ReadToEnd()), TitoloBrano, Artista, Album);
                 }
                 else //CancelEvent get if the user return to the main page while download
                 {
@@ -126,10 +126,10 @@ namespace MusicLyric
         //Method run on thread and execute send request to website and get text of lyrics song, raise End event if the lyrics are solved
         private static void download(object obj)
         {
-            object[] paramsa = (object[])obj;
-            string titolo = (string)paramsa[0];
-            string artista = (string)paramsa[1];
-            string album = (string)paramsa[2];
+            object[] paramArray = (object[])obj;
+            string titolo = (string)paramArray[0];
+            string artista = (string)paramArray[1];
+            string album = (string)paramArray[2];
             Artista = artista;
             Album = album;
             TitoloBrano = titolo;

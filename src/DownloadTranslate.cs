@@ -126,17 +126,17 @@ namespace MusicLyric
 
         static void download(object obj)
         {
-            object[] obj1 = (object[])obj;
+            object[] paramArray = (object[])obj;
 
-            string key = (string)obj1[0], testoDaTradurre = (string)obj1[1];
+            string key = (string)paramArray[0], testoDaTradurre = (string)paramArray[1];
 
-            TitoloBrano = (string)obj1[2];
+            TitoloBrano = (string)paramArray[2];
 
-            Album = (string)obj1[3];
+            Album = (string)paramArray[3];
 
-            Artista = (string)obj1[4];
+            Artista = (string)paramArray[4];
 
-            string language = (string)obj1[5];
+            string language = (string)paramArray[5];
             try
             {
                 SendRequestToSito(key, testoDaTradurre, language);                

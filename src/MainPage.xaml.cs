@@ -393,8 +393,8 @@ namespace MusicLyric
                     //eseguo solo se le liste sono vuote ossia al primo caricamento
                     if (this.listBoxElenco.Items.Count == 0)
                     {
-                        LoadDataDelegate del_2 = new LoadDataDelegate(LoadLibrary);
-                        Dispatcher.BeginInvoke(del_2, null);
+                        LoadDataDelegate del = new LoadDataDelegate(LoadLibrary);
+                        Dispatcher.BeginInvoke(del, null);
                     }
 
                     //Remote list of songs

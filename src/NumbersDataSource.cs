@@ -31,16 +31,16 @@ namespace MusicLyric
             int currentItem = (int)relativeTo;
             int nextItem = currentItem + this.step;
  
-            return (nextItem <= this.Maximum) ? (object)nextItem : (object)this.Minimum;
+            return (nextItem <= this.Maximum) ? nextItem : this.Minimum;
         }
  
  
         public object GetPrevious(object relativeTo)
         {
             int currentItem = (int)relativeTo;
-            int nextItem = currentItem - this.step;
+            int previousItem = currentItem - this.step;
  
-            return (nextItem >= this.Minimum) ? (object)nextItem : (object)this.Maximum;
+            return (previousItem >= this.Minimum) ? previousItem : this.Maximum;
         }
  
  

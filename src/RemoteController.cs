@@ -50,14 +50,12 @@ namespace MusicLyric
             var gruppi = new Dictionary<string, RemoteSongsInGroup>();
             foreach (var @char in Groups)
             {
-                var grp = new RemoteSongsInGroup(@char.ToString());
-                gruppi[@char.ToString()] = grp;
+                gruppi[@char.ToString()] = new RemoteSongsInGroup(@char.ToString());
             }
 
             foreach (INFO item in elInfo)
             {
-                SongData _song = new SongData(item.album, item.titolo, item.genere, item.artista, item.durata, null, item.track, null,item.indiceLibreria);
-                brani.Add(_song);
+                brani.Add(new SongData(item.album, item.titolo, item.genere, item.artista, item.durata, null, item.track, null,item.indiceLibreria));
             }
 
             foreach (SongData song in brani)

@@ -52,8 +52,7 @@ namespace MusicLyric
             Dictionary<string, SongsInGroup> gruppi = new Dictionary<string, SongsInGroup>();
             foreach (char c in Groups)
             {
-                SongsInGroup athlets = new SongsInGroup(c.ToString());
-                gruppi[c.ToString()] = athlets;
+                gruppi[c.ToString()] = new SongsInGroup(c.ToString());
             }
             foreach (Song s in songs)
             {
@@ -244,8 +243,7 @@ namespace MusicLyric
             Dictionary<string, AlbumsInGroup> gruppi = new Dictionary<string, AlbumsInGroup>();
             foreach (char c in Groups)
             {
-                AlbumsInGroup athlets = new AlbumsInGroup(c.ToString());
-                gruppi[c.ToString()] = athlets;
+                gruppi[c.ToString()] = new AlbumsInGroup(c.ToString());
             }
             foreach (Microsoft.Xna.Framework.Media.Album s in albums)
             {

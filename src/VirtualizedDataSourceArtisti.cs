@@ -52,8 +52,7 @@ namespace MusicLyric
             var gruppi = new Dictionary<string, ArtistsInGroup>();
             foreach (char c in Groups)
             {
-                var item = new ArtistsInGroup(c.ToString());
-                gruppi[c.ToString()] = item;
+                gruppi[c.ToString()] = new ArtistsInGroup(c.ToString());
             }
 
             foreach (var c in artists)

@@ -52,8 +52,7 @@ namespace MusicLyric
             var gruppi = new Dictionary<string, GenresInGroup>();
             foreach (char c in Groups)
             {
-                var item = new GenresInGroup(c.ToString());
-                gruppi[c.ToString()] = item;
+                gruppi[c.ToString()] = new GenresInGroup(c.ToString());
             }
 
             foreach (var c in genres)
